@@ -28,7 +28,7 @@ public class Textures: MonoBehaviour{
             GUI.Box (new Rect (Screen.width * 0.15f, Screen.height * 0.05f, Screen.width * 0.7f, Screen.height * 0.3f), title);
             if (GUI.Button (new Rect (Screen.width * 0.33f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.2f), career)) {
                 loading = true;
-                Application.LoadLevel ("garage");
+                Application.LoadLevel (PlayerPrefs.HasKey ("movie") ? "garage" : "movie");
             }
             if (GUI.Button (new Rect (Screen.width * 0.66f, Screen.height * 0.7f, Screen.width * 0.3f, Screen.height * 0.2f), more))
                 Application.OpenURL ("market://search?q=pub:Example+Games");
