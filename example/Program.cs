@@ -55,17 +55,18 @@ public static class Program
     {
         Console.WriteLine("scene " + Application.loadedLevelName);
         foreach (var (kind, rect, label) in GUI.drawn)
-            Console.WriteLine($"{kind} {rect.x:0.#},{rect.y:0.#} {rect.width:0.#}x{rect.height:0.#} {label}");
+            Console.WriteLine($"{kind} {Format(rect)} {label}");
         foreach (var o in Player.objects)
         {
             if (o.GetComponent<Text>() is Text text) Console.WriteLine($"text {o.name} \"{text.text}\"");
             if (o.GetComponent<Image>() is Image image && image.sprite != null) Console.WriteLine($"image {o.name} {image.sprite.name}");
-            if (o.GetComponent<GUITexture>() is GUITexture t)
-                Console.WriteLine($"inset {o.name} {t.pixelInset.x:0.#},{t.pixelInset.y:0.#} {t.pixelInset.width:0.#}x{t.pixelInset.height:0.#}");
+            if (o.GetComponent<GUITexture>() is GUITexture t) Console.WriteLine($"inset {o.name} {Format(t.pixelInset)}");
             if (o.GetComponent<Renderer>() is Renderer renderer) Console.WriteLine($"renderer {o.name} {renderer.material.mainTexture?.name}");
             if (o.GetComponent<Canvas>() is Canvas canvas) Console.WriteLine($"canvas {o.name} {canvas.sortingOrder}");
         }
         if (File.Exists(PlayerPrefs.path))
             foreach (var pref in File.ReadAllLines(PlayerPrefs.path)) Console.WriteLine("pref " + pref.Replace('\t', ' '));
     }
+
+    static string Format(Rect rect) => $"{rect.x:0.#},{rect.y:0.#} {rect.width:0.#}x{rect.height:0.#}";
 }

@@ -29,15 +29,27 @@ static class Game
         Player.Start("startScene");
     }
 
-    // Terms accepted and the intro seen, through the garage, where the bike is taken, to the map.
-    public static void ToMap(int width = 1280, int height = 720, string bike = "falcon")
+    public static void ToMenu(int width = 1280, int height = 720)
     {
         Start(width, height);
         PlayerPrefs.SetInt("terms", 1);
-        PlayerPrefs.SetInt("movie", 1);
         Run("wait 0.1");
+    }
+
+    // Terms accepted and the intro seen, to the garage.
+    public static void ToGarage(int width = 1280, int height = 720)
+    {
+        ToMenu(width, height);
+        PlayerPrefs.SetInt("movie", 1);
         Tap("career");
-        Run("wait 0.1", "press " + bike, "wait 0.1", "press map", "wait 0.1");
+        Run("wait 0.1");
+    }
+
+    // Through the garage, where the bike is taken, to the map.
+    public static void ToMap(int width = 1280, int height = 720, string bike = "falcon")
+    {
+        ToGarage(width, height);
+        Run("press " + bike, "wait 0.1", "press map", "wait 0.1");
     }
 
     public static void ToRace(int width = 1280, int height = 720, string bike = "falcon")

@@ -34,10 +34,9 @@ public class JobTests
     [Fact]
     public void Menu_shows_reset_only_with_a_career_and_reset_deletes_it()
     {
-        Start();
-        PlayerPrefs.SetInt("terms", 1);
+        ToMenu();
         PlayerPrefs.SetInt("score", 500);
-        Run("wait 0.1");
+        Run("wait 0.02");
         Assert.True(Drawn("title"));
         Assert.False(Drawn("reset"));
         Assert.False(Drawn("cash: 0"));
@@ -57,9 +56,7 @@ public class JobTests
     [Fact]
     public void First_career_plays_the_intro_then_the_garage_and_a_second_skips_it()
     {
-        Start();
-        PlayerPrefs.SetInt("terms", 1);
-        Run("wait 0.1");
+        ToMenu();
         Tap("career");
         Assert.Equal("movie", Application.loadedLevelName);
         Assert.Equal(1, PlayerPrefs.GetInt("movie"));
@@ -86,12 +83,7 @@ public class JobTests
     [Fact]
     public void First_garage_visit_saves_the_defaults_and_the_status_bar_shows_them()
     {
-        Start();
-        PlayerPrefs.SetInt("terms", 1);
-        PlayerPrefs.SetInt("movie", 1);
-        Run("wait 0.1");
-        Tap("career");
-        Run("wait 0.1");
+        ToGarage();
         Assert.Equal(new[] { "cash: 10000", "xp: 0", "bike: N/A", "score: 10000" }, GUI.drawn.Take(4).Select(d => d.label));
 
         Start(fresh: false);
@@ -197,9 +189,7 @@ public class JobTests
     [InlineData("dm", "loser", 4, 75, "lost")]
     public void Results_pay_by_race_and_outcome_once_a_visit(string race, string outcome, int xp, int cash, string shown)
     {
-        Start();
-        PlayerPrefs.SetInt("terms", 1);
-        Run("wait 0.1");
+        ToMenu();
         var activity = Find<activity>("activity");
         for (int visit = 1; visit <= 2; visit++)
         {
