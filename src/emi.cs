@@ -19,7 +19,7 @@ public class emi : MonoBehaviour
 		}
 		
 	 public void  Update (){
-		if(Input.GetKeyDown(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape) && Application.loadedLevelName != "startScene" && Application.loadedLevelName != "preloader"){
 			Time.timeScale = 0;
 			sure  = true;
 		}
