@@ -47,10 +47,10 @@ public class carGo : MonoBehaviour {
  
  for(var i=1; i<29; i++){
  lights[i-1] = GameObject.Find("light" + i);
-(lights[i-1].GetComponent(typeof(Image)) as Image).color = Color.black;
-var color = (lights[i-1].GetComponent(typeof(Image))as Image).color;
+lights[i-1].GetComponent<Image>().color = Color.black;
+var color = lights[i-1].GetComponent<Image>().color;
 color.a = 91;
-(lights[i-1].GetComponent(typeof(Image))as Image).color = color;
+lights[i-1].GetComponent<Image>().color = color;
  }
  dusman =  GameObject.FindGameObjectWithTag("bruno");
 
@@ -124,16 +124,16 @@ dif = dusman.transform.position.z - masina.transform.position.z;
  for(var l =0; l< 28; l++){
 	 if(l <= aprinse){
 	 
-	 if((lights[l].GetComponent(typeof(Image)) as Image).color != new Color(0,0,0,0)){
-	var color = (lights[l].GetComponent(typeof(Image))as Image).color;
+	 if(lights[l].GetComponent<Image>().color != new Color(0,0,0,0)){
+	var color = lights[l].GetComponent<Image>().color;
 color.a = 0;
-(lights[l].GetComponent(typeof(Image))as Image).color = color;
+lights[l].GetComponent<Image>().color = color;
 }
  }else{
 	 
-	 var color = (lights[l].GetComponent(typeof(Image))as Image).color;
+	 var color = lights[l].GetComponent<Image>().color;
 color.a = 0.9f;
-(lights[l].GetComponent(typeof(Image))as Image).color = color;
+lights[l].GetComponent<Image>().color = color;
 	 
 	 }
 	 

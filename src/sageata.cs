@@ -41,9 +41,9 @@ public class sageata : MonoBehaviour {
 			w = www.texture.width;
 			h = www.texture.height;
 			spriteImage = Sprite.Create(www.texture, new Rect(0, 0, w, h) , new Vector2(0, 0));
-			(imagine.GetComponent(typeof(Image)) as Image).sprite = spriteImage;
-			(GameObject.Find("newGameExit").GetComponent(typeof(Image)) as Image).sprite = spriteImage;
-			(GameObject.Find("ExitCanvas").GetComponent(typeof(ExitScript)) as ExitScript).link = linkMarket;
+			imagine.GetComponent<Image>().sprite = spriteImage;
+			GameObject.Find("newGameExit").GetComponent<Image>().sprite = spriteImage;
+			GameObject.Find("ExitCanvas").GetComponent<ExitScript>().link = linkMarket;
  }
  
  public void Main()

@@ -21,7 +21,7 @@ public class setLayers : MonoBehaviour {
  	{
  		if(Application.loadedLevelName == "menu")
  		{
- 			(exitC.GetComponent(typeof(Canvas)) as Canvas).sortingOrder = 1;
+ 			exitC.GetComponent<Canvas>().sortingOrder = 1;
  		}
  		level = Application.loadedLevelName;
  	}

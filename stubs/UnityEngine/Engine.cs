@@ -40,8 +40,7 @@ namespace UnityEngine
             components.Add(component);
             return component;
         }
-        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
         public static GameObject Find(string name) => Player.objects.FirstOrDefault(o => o.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Player.objects.FirstOrDefault(o => o.tag == tag);
     }
@@ -53,7 +52,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     public class Behaviour : Component
