@@ -122,9 +122,6 @@ public class activity: MonoBehaviour{
             enemy = null;
     }
     public void OnGUI(){
-		// Both values truncate to 0 when cast to int, so these GUI.depth calls set depth 0.
-		float w = -0.6f;
-        float s = -0.9f;
         // Nothing is drawn while the game is paused with timeScale 0.
         if (Time.timeScale != 0) {
             GUI.backgroundColor = new Color (0, 0, 0, 0);
@@ -142,7 +139,7 @@ public class activity: MonoBehaviour{
             }
             GUI.skin.box.fontSize = Screen.width / 18;
             if (Application.loadedLevelName == "map") {
-                GUI.depth = (int)w;
+                GUI.depth = 0;
                 GUI.color = Color.white;
                 GUI.Box (new Rect (Screen.width * 0.34f, Screen.height * 0.08f, Screen.width * 0.4f, Screen.height * 0.2f), choose);
 
@@ -304,7 +301,7 @@ public class activity: MonoBehaviour{
 				gonext += Time.deltaTime;
             }
             if (nocardis) {
-				GUI.depth = (int)s;
+				GUI.depth = 0;
                 GUI.Box (new Rect (Screen.width * 0.5f - Screen.width * 0.15f, Screen.height * 0.5f, Screen.width * 0.4f, Screen.height * 0.2f), nocar);
 				GUI.depth = 0;
             }

@@ -27,26 +27,22 @@ public class disappear : MonoBehaviour
 		if (Time.timeScale == 0)
 		{
 			// With Screen.width 800 and a start x of 100, x becomes 8100.
-			float nova = pozT + (Screen.width * 10);
 			Vector3 poza = turometru.transform.position;
-			poza.x = nova;
+			poza.x = pozT + (Screen.width * 10);
 			turometru.transform.position = poza;
 
-			nova = pozC + (Screen.width * 10);
 			poza = change.transform.position;
-			poza.x = nova;
+			poza.x = pozC + (Screen.width * 10);
 			change.transform.position = poza;
 		}
 		else
 		{
-			float nova = pozT;
 			Vector3 poza = turometru.transform.position;
-			poza.x = nova;
+			poza.x = pozT;
 			turometru.transform.position = poza;
 
-			nova = pozC;
 			poza = change.transform.position;
-			poza.x = nova;
+			poza.x = pozC;
 			change.transform.position = poza;
 		}
 	}

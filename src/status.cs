@@ -7,21 +7,11 @@ public class status : MonoBehaviour {
  }
  
  public void  Main (){
- int w = Screen.width;
  var inset = this.GetComponent<GUITexture>().pixelInset;
- inset.width = w;
- this.GetComponent<GUITexture>().pixelInset = inset;
- var h = Screen.height * 0.08f;
- inset = this.GetComponent<GUITexture>().pixelInset;
- inset.height = h;
- this.GetComponent<GUITexture>().pixelInset = inset;
- int x = 0;
- inset = this.GetComponent<GUITexture>().pixelInset;
- inset.x = x;
- this.GetComponent<GUITexture>().pixelInset = inset;
- float y = Screen.height - Screen.height * 0.07f;
- inset = this.GetComponent<GUITexture>().pixelInset;
- inset.y = y;
+ inset.width = Screen.width;
+ inset.height = Screen.height * 0.08f;
+ inset.x = 0;
+ inset.y = Screen.height - Screen.height * 0.07f;
  this.GetComponent<GUITexture>().pixelInset = inset;
  }
  
