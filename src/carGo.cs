@@ -104,17 +104,15 @@ dif = dusman.transform.position.z - masina.transform.position.z;
  if(sped > gear * 8)sped = gear * 8;
  else if (sped != gear * 8)sped += (0.3f / gear) * (0.3f + gear/10);
 
- var a = sped;
- 
-  a *= Time.deltaTime * Time.timeScale;
+ var distance = sped * (Time.deltaTime * Time.timeScale);
 
  var masinaPoz = masina.gameObject.transform.position;
- masinaPoz.z += a;
+ masinaPoz.z += distance;
  masina.gameObject.transform.position = masinaPoz;
  
-  if(masina.transform.localEulerAngles.x > 271)roataFata.gameObject.transform.Rotate(0,-a*20,0);
-  else if(masina.transform.localEulerAngles.x <= 271)roataFata.gameObject.transform.Rotate(0,-a*160,0);
- roataSpate.gameObject.transform.Rotate(0,-a*160,0);
+  if(masina.transform.localEulerAngles.x > 271)roataFata.gameObject.transform.Rotate(0,-distance*20,0);
+  else if(masina.transform.localEulerAngles.x <= 271)roataFata.gameObject.transform.Rotate(0,-distance*160,0);
+ roataSpate.gameObject.transform.Rotate(0,-distance*160,0);
 
  
  turatia  = -135 + ((sped + 0.1f) / (gear + 0.1f))* 30;
