@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void Terms_lay_out_by_orientation_link_agree_and_disagree()
